@@ -145,7 +145,7 @@ namespace MELVANIA
             // rebuilds it again for the current mode.
             InitComboxChannel();
             long reVal = -1;
-            hoImage = Image;
+            HOperatorSet.CopyImage(Image, out hoImage);
             // The backup is what the Execute button always works from, so repeated previews start
             // from the original image instead of from the last result.
             HOperatorSet.CopyImage(hoImage, out hoImageBackup);
@@ -369,10 +369,10 @@ namespace MELVANIA
                 comboBoxChannel.Items.Add("强度");
                 mCurChannel = 0;
             }
-            // In modes 1 and 2 mCurChannel is kept from before, so a channel index that is too
-            // large for the new list (for example 3 when switching from RGB to HSL, which has only
-            // three items) makes SelectedIndex throw.
-            comboBoxChannel.SelectedIndex = mCurChannel;
+            // In modes 1 and 2 mCurChannel is kept from before; a channel index that is too large
+            // for the new list (for example 3 when switching from RGB to HSL, which has only three
+            // items) selects the first channel instead.
+            comboBoxChannel.SelectedIndex = mCurChannel < comboBoxChannel.Items.Count ? mCurChannel : 0;
         }
 
         #endregion
@@ -434,8 +434,8 @@ namespace MELVANIA
 
         /// <summary>
         /// Swallowing the left and right button-down messages keeps clicks from reaching the
-        /// embedded image window, while the two user messages are caught only to store the ROI id
-        /// and press position in the shared static fields.
+        /// embedded image window, while the two user messages store the ROI id and press position
+        /// in the shared static fields, and a reported ROI is read and redrawn by the dialog.
         /// </summary>
         private class SciPictureBox : System.Windows.Forms.PictureBox
         {
@@ -454,6 +454,7 @@ namespace MELVANIA
                     case (int)UserMessage.WM_SCI_ROI_GET: /* 0x0464 SCI_WM_ROI_GET*/
                         m.Result = (IntPtr)0;
                         publicValue.m_roiID = (int)m.WParam;//得到ROIID
+                        ((SciChannelExcOpDlg)FindForm()).sciRoiGet();//读取并重画ROI
                         break;
                     case (int)UserMessage.WM_SCI_TOOL_MOUSE_DOWN: /*0x046C SCI_WM_TOOL_MOUSE_DOWN*/
                         m.Result = (IntPtr)0;
