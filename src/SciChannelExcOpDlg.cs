@@ -55,6 +55,7 @@ namespace MELVANIA
             {
                 // Returns -2 for an uninitialised or empty input; reImage then holds the empty
                 // object created above.
+                sourceImage.Dispose();
                 return -2;
             }
 
@@ -74,6 +75,7 @@ namespace MELVANIA
                             // On a failed extraction the caller still gets a usable image, a copy
                             // of the input, together with the -1 code.
                             HOperatorSet.CopyImage(Image, out reImage);
+                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -82,6 +84,7 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSL(sourceImage, mCurChannel, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
+                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -90,6 +93,7 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSV(sourceImage, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
+                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -98,6 +102,7 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSI(sourceImage, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
+                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -111,9 +116,12 @@ namespace MELVANIA
                 HDevExpDefaultException.ToHTuple(out exception);
                 errorMessage = exception[1].S;
                 tools.ErrorLog(errorMessage);
+                // A HALCON error is a failed extraction too: the caller gets a copy of the input
+                // and -1.
+                HOperatorSet.CopyImage(Image, out reImage);
+                sourceImage.Dispose();
+                return -1;
             }
-            // sourceImage is only released on this path; the early returns above leave it
-            // undisposed.
             sourceImage.Dispose();
             return 0;
         }

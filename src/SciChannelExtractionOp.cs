@@ -61,6 +61,9 @@ namespace MELVANIA
             red.Dispose();
             green.Dispose();
             blue.Dispose();
+            image1.Dispose();
+            image2.Dispose();
+            image3.Dispose();
             reImage.Dispose();
             HOperatorSet.AccessChannel(transImage, out reImage, channel + 1);
             transImage.Dispose();

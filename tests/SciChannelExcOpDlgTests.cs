@@ -111,7 +111,7 @@ public class SciChannelExcOpDlgTests
     }
 
     [Fact]
-    public void ExecuteLogsAChannelOutsideTheList()
+    public void ExecuteLogsAChannelOutsideTheListAndGivesACopyWithMinusOne()
     {
         string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ErrorLog.txt");
         foreach (int[] modeAndChannel in new[] { new[] { 1, 4 }, new[] { 2, 3 } })
@@ -120,8 +120,9 @@ public class SciChannelExcOpDlgTests
             SciChannelExcOpDlg dialog = new SciChannelExcOpDlg();
             dialog.setParams(modeAndChannel[0], modeAndChannel[1]);
             HObject result;
-            dialog.Execute(ColourImage(), out result);
+            Assert.Equal(-1, dialog.Execute(ColourImage(), out result));
             Assert.Equal(before + 1, File.ReadAllLines(log).Length);
+            Assert.Equal("200,10|100,20|50,30", Planes(result));
         }
     }
 
