@@ -75,7 +75,6 @@ namespace MELVANIA
                             // On a failed extraction the caller still gets a usable image, a copy
                             // of the input, together with the -1 code.
                             HOperatorSet.CopyImage(Image, out reImage);
-                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -84,7 +83,6 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSL(sourceImage, mCurChannel, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
-                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -93,7 +91,6 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSV(sourceImage, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
-                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -102,7 +99,6 @@ namespace MELVANIA
                         if (mySciChannelExcOp.ChannelExHSI(sourceImage, out reImage) != 0)
                         {
                             HOperatorSet.CopyImage(Image, out reImage);
-                            sourceImage.Dispose();
                             return -1;
                         }
                         break;
@@ -119,10 +115,12 @@ namespace MELVANIA
                 // A HALCON error is a failed extraction too: the caller gets a copy of the input
                 // and -1.
                 HOperatorSet.CopyImage(Image, out reImage);
-                sourceImage.Dispose();
                 return -1;
             }
-            sourceImage.Dispose();
+            finally
+            {
+                sourceImage.Dispose();
+            }
             return 0;
         }
 
