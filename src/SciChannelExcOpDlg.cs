@@ -187,7 +187,7 @@ namespace MELVANIA
             base.WndProc(ref m);
         }
 
-        private void CHMain_Load(object sender, EventArgs e)
+        private void SciChannelExcOpDlg_Load(object sender, EventArgs e)
         {
             //将pictureBox控件嵌在底层，使其刷新不影响SciImageWnd的绘制
             pictureBox1.Controls.Add(m_pictureBox);
@@ -602,7 +602,7 @@ namespace MELVANIA
             this.Name = "SciChannelExcOpDlg";
             this.Text = "SciChannelExcOpDlg";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SciChannelExcOpDlg_FormClosing);
-            this.Load += new System.EventHandler(this.CHMain_Load);
+            this.Load += new System.EventHandler(this.SciChannelExcOpDlg_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
