@@ -284,13 +284,13 @@ namespace MELVANIA
             HTuple _pCells = new HTuple();
             HTuple _nTmpWidth = new HTuple(), _nTmpHeight = new HTuple();
             HTuple _imgpData = new HTuple();
-            SciImageOperationX testcsharp = new SciImageOperationX();
+            SciImageOperationX imageOperation = new SciImageOperationX();
             // Each channel count is tested separately against the current hoImage; images with 2
             // or more than 4 channels leave sciImage unchanged and the previous picture stays on
             // screen.
             if (GetChannel(hoImage) == 3)
             {
-                SciColorSpaceX testcsharp3 = new SciColorSpaceX();
+                SciColorSpaceX colorSpace = new SciColorSpaceX();
                 SciImageX image1 = new SciImageX();
                 SciImageX image2 = new SciImageX();
                 SciImageX image3 = new SciImageX();
@@ -298,22 +298,22 @@ namespace MELVANIA
                 // Each HALCON plane is converted on its own as an 8-bit image and the three are
                 // merged by Compose3, so the pointers are only valid while hoImage is not
                 // disposed.
-                testcsharp.ImageConvert((long)_imgmData1, image1, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
-                testcsharp.ImageConvert((long)_imgmData2, image2, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
-                testcsharp.ImageConvert((long)_imgmData3, image3, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
-                testcsharp3.Compose3(image1, image2, image3, sciImage);
+                imageOperation.ImageConvert((long)_imgmData1, image1, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
+                imageOperation.ImageConvert((long)_imgmData2, image2, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
+                imageOperation.ImageConvert((long)_imgmData3, image3, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
+                colorSpace.Compose3(image1, image2, image3, sciImage);
             }
             if (GetChannel(hoImage) == 1)
             {
                 HOperatorSet.GetImagePointer1(hoImage, out _imgpData, out _pCells, out _nTmpWidth, out _nTmpHeight);
-                testcsharp.ImageConvert((long)_imgpData, sciImage, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
+                imageOperation.ImageConvert((long)_imgpData, sciImage, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
             }
             if (GetChannel(hoImage) == 4)
             {
                 MessageBox.Show("暂时不支持4通道 目前以单通道显示");
                 // For four-channel images only the first plane is read, giving a grey display.
                 HOperatorSet.GetImagePointer1(hoImage, out _imgpData, out _pCells, out _nTmpWidth, out _nTmpHeight);
-                testcsharp.ImageConvert((long)_imgpData, sciImage, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
+                imageOperation.ImageConvert((long)_imgpData, sciImage, (int)_nTmpHeight, (int)_nTmpWidth, 8, (int)_SCI_IMAGE_CONVERT_TYPE.sci_Convert_Fast);
             }
         }
 
