@@ -156,15 +156,15 @@ namespace MELVANIA
             // from the original image instead of from the last result.
             HOperatorSet.CopyImage(hoImage, out hoImageBackup);
             showImg();
-            Int64 ret;
+            DialogResult ret;
             // base.ShowDialog is called explicitly because this class's own ShowDialog(HObject)
             // would otherwise be chosen for a call taking an image.
-            ret = (Int64)base.ShowDialog();
-            if (ret == ((Int64)DialogResult.OK))
+            ret = base.ShowDialog();
+            if (ret == DialogResult.OK)
             {
                 reVal = 0;
             }
-            else if (ret == ((Int64)DialogResult.Cancel))
+            else if (ret == DialogResult.Cancel)
             {
                 // Closing the window any other way than OK or Cancel leaves the return value at
                 // -1.
