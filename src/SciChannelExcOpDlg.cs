@@ -46,9 +46,7 @@ namespace MELVANIA
         public long Execute(HObject Image, out HObject reImage)
         {
             HOperatorSet.GenEmptyObj(out reImage);
-            HObject sourceImage = new HObject();
-            HOperatorSet.GenEmptyObj(out sourceImage);
-            sourceImage.Dispose();
+            HObject sourceImage;
             HOperatorSet.CopyImage(Image, out sourceImage);
             SciChannelExtractionOp mySciChannelExcOp = new SciChannelExtractionOp();
             if (!ObjectValided(sourceImage))//判断输入是否有效
@@ -258,8 +256,6 @@ namespace MELVANIA
         /// </summary>
         public void TestHRead(string path)
         {
-            HOperatorSet.GenEmptyObj(out hoImage);
-            hoImage.Dispose();
             HOperatorSet.ReadImage(out hoImage, path);
 
             hoImageBackup.Dispose();
@@ -268,8 +264,7 @@ namespace MELVANIA
 
         private int GetChannel(HObject mImage)
         {
-            HTuple numChannels = new HTuple();
-            numChannels.Dispose();
+            HTuple numChannels;
             HOperatorSet.CountChannels(mImage, out numChannels);
             int mNumChannels = numChannels.I;
             numChannels.Dispose();
