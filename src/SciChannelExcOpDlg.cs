@@ -240,11 +240,11 @@ namespace MELVANIA
                 mROIArray[5] = mAngle;
             }
 
-            sciDrawROi();
+            sciDrawROI();
         }
 
         //画矩形
-        private void sciDrawROi()
+        private void sciDrawROI()
         {
             axSciImageWndX1.SciSetPen(0, 0, 255, 1);
             axSciImageWndX1.SciDrawROI(m_ROI);
